@@ -23,6 +23,7 @@ public class GoodNumView : MonoBehaviour {
 
 	// Update is called once per frame
 	void Update () {
+		m_time++;
 		// Alternates the letter background sprite to make it blink.
 		if(m_time < 10)
 		{

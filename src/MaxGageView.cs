@@ -32,6 +32,7 @@ public class MaxGageView : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
+		m_time++;
 		// Alternates the background sprite to make it blink.
 		if(m_time < 10)
 		{
