@@ -46,7 +46,7 @@ namespace UnityEngine
 		public bool activeSelf { get; private set; } = true;
 		public bool activeInHierarchy => activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 		/// <summary>Prefabs and their children are not in the scene: no Start or Update, and Find doesn't see them.</summary>
-		public bool inScene => !dead && (transform.parent == null ? !prefab : transform.parent.gameObject.inScene);
+		internal bool inScene => !dead && (transform.parent == null ? !prefab : transform.parent.gameObject.inScene);
 
 		public void SetActive(bool value) => activeSelf = value;
 
