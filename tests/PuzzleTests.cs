@@ -147,7 +147,7 @@ public class PuzzleTests
 			PuzzleMain.GameState = 7;
 			Frames(1);
 			Assert.Equal(sign != null, Obj("Sign").activeSelf);
-			Assert.Equal(sign ?? Sprite("Sign").spriteName, Sprite("Sign").spriteName);
+			if (sign != null) Assert.Equal(sign, Sprite("Sign").spriteName);
 		}
 	}
 
