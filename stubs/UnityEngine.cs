@@ -412,6 +412,7 @@ namespace UnityEngine
 	{
 		public static string path = "PlayerPrefs.txt";
 		private static Dictionary<string, string> values;
+		private static bool changed;
 
 		private static Dictionary<string, string> Values => values ??= File.Exists(path)
 			? File.ReadAllLines(path).Select(l => l.Split('=', 2)).ToDictionary(p => p[0], p => p[1])
@@ -419,9 +420,20 @@ namespace UnityEngine
 
 		public static int GetInt(string key, int defaultValue) => Values.TryGetValue(key, out string v) ? int.Parse(v) : defaultValue;
 		public static string GetString(string key, string defaultValue) => Values.TryGetValue(key, out string v) ? v : defaultValue;
-		public static void SetInt(string key, int value) => Values[key] = value.ToString();
-		public static void SetString(string key, string value) => Values[key] = value;
-		public static void Save() => File.WriteAllLines(path, Values.Select(p => p.Key + "=" + p.Value));
+		public static void SetInt(string key, int value) => SetString(key, value.ToString());
+
+		public static void SetString(string key, string value)
+		{
+			changed |= GetString(key, null) != value;
+			Values[key] = value;
+		}
+
+		/// <summary>Writes the file when a value has changed since the last save.</summary>
+		public static void Save()
+		{
+			if (changed) File.WriteAllLines(path, Values.Select(p => p.Key + "=" + p.Value));
+			changed = false;
+		}
 	}
 
 	public static class Debug
