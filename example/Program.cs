@@ -43,6 +43,13 @@ public static class Program
 				Console.WriteLine("no board in this scene");
 				break;
 			}
+			// NGUI hands the press to the board only where it lands on the collider over its cells.
+			float x = float.Parse(words[1]), y = float.Parse(words[2]);
+			if (x < 20 || x > 620 || y < 240 || y > 880)
+			{
+				Console.WriteLine("the press missed the board");
+				break;
+			}
 			Touch(words[1], words[2]);
 			Engine.Send(board, "OnPress", true);
 			Touch(words[3], words[4]);

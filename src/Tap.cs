@@ -26,6 +26,7 @@ public class Tap : MonoBehaviour {
 		Worldpos = new Vector3(0.0f, 0.0f, 0.0f);
 		Row = 0;
 		Column = 0;
+		ChangeFlag = false;
 	}
 	
 	// Update is called once per frame

@@ -56,6 +56,8 @@ public class PuzzleTests
 
 		Program.Command($"swipe {X(2)} {Y(4)} {X(2)} {Y(4) - 40}");
 		Assert.False(Tap.ChangeFlag);
+		Program.Command("swipe 30 900 30 700"); // above the board: NGUI's collider never hands it on
+		Assert.False(Tap.ChangeFlag);
 		foreach ((int row, int col, int vect) in new[] { (3, 4, 1), (1, 4, 2), (2, 5, 3), (2, 3, 4) })
 		{
 			Swipe(2, 4, row, col);

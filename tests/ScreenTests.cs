@@ -109,6 +109,20 @@ public class ScreenTests
 		Until(() => !FadeSceneChange.m_fade_flag);
 		Assert.Equal(0f, FadeSceneChange.m_fade_tex.alpha);
 
+		SetBoard(OneMove());
+		Swipe(2, 4, 3, 4);
+		Frames(5);
+		Tap("Back"); // while the swap runs
+		Until(() => Scenes.current == "Menu");
+		Until(() => !FadeSceneChange.m_fade_flag);
+		Tap("PuzzleButton");
+		Until(() => Scenes.current == "Puzzle");
+		Until(() => !FadeSceneChange.m_fade_flag);
+		Assert.False(Tap.ChangeFlag);
+		SetBoard(OneMove());
+		Swipe(2, 4, 3, 4);
+		Assert.True(Tap.ChangeFlag);
+
 		Tap("Back");
 		Until(() => Scenes.current == "Menu");
 		Until(() => !FadeSceneChange.m_fade_flag);
