@@ -119,7 +119,6 @@ public class ScreenTests
 		Until(() => Scenes.current == "Puzzle");
 		Until(() => !FadeSceneChange.m_fade_flag);
 		Assert.False(Tap.ChangeFlag);
-		SetBoard(OneMove());
 		Swipe(2, 4, 3, 4);
 		Assert.True(Tap.ChangeFlag);
 
