@@ -288,11 +288,11 @@ public class PuzzleMain : MonoBehaviour
 						}
 						if (row > 0 && !movable && BlockDisplay[row, col] != BlockDisplay[row - 1, col] && m_game_block[0] != BlockDisplay[row - 1, col] && BlockDisplay[row, col] != m_game_block[0])
 						{
-							if (row > 2 && !movable && BlockDisplay[row, col] == BlockDisplay[row - 2, col])
+							if (row > 1 && !movable && BlockDisplay[row, col] == BlockDisplay[row - 2, col])
 							{
 								movable = ErasableCheck(col, row - 2);
 							}
-							if (col > 0 && !movable && BlockDisplay[row, col] == BlockDisplay[row - 1, col - 1])
+							if (col > 1 && !movable && BlockDisplay[row, col] == BlockDisplay[row - 1, col - 1])
 							{
 								movable = ErasableCheck(col - 1, row - 1);
 							}
@@ -302,11 +302,11 @@ public class PuzzleMain : MonoBehaviour
 							}
 							if (col < 7 && col > 0)
 							{
-								if (row > 2 && BlockDisplay[row, col] == BlockDisplay[row - 2, col] && (BlockDisplay[row, col] == BlockDisplay[row - 1, col - 1] || BlockDisplay[row, col] == BlockDisplay[row - 1, col + 1]) && !movable)
+								if (row > 1 && BlockDisplay[row, col] == BlockDisplay[row - 2, col] && (col > 1 && BlockDisplay[row, col] == BlockDisplay[row - 1, col - 1] || BlockDisplay[row, col] == BlockDisplay[row - 1, col + 1]) && !movable)
 								{
 									movable = true;
 								}
-								if (BlockDisplay[row, col] == BlockDisplay[row - 1, col - 1] && BlockDisplay[row, col] == BlockDisplay[row - 1, col + 1] && !movable)
+								if (col > 1 && BlockDisplay[row, col] == BlockDisplay[row - 1, col - 1] && BlockDisplay[row, col] == BlockDisplay[row - 1, col + 1] && !movable)
 								{
 									movable = true;
 								}
@@ -318,7 +318,7 @@ public class PuzzleMain : MonoBehaviour
 							{
 								movable = ErasableCheck(col, row + 2);
 							}
-							if (col > 0 && !movable && BlockDisplay[row, col] == BlockDisplay[row + 1, col - 1])
+							if (col > 1 && !movable && BlockDisplay[row, col] == BlockDisplay[row + 1, col - 1])
 							{
 								movable = ErasableCheck(col - 1, row + 1);
 							}
@@ -328,11 +328,11 @@ public class PuzzleMain : MonoBehaviour
 							}
 							if (col < 7 && col > 0)
 							{
-								if (row < 4 && BlockDisplay[row, col] == BlockDisplay[row + 2, col] && (BlockDisplay[row, col] == BlockDisplay[row + 1, col - 1] || BlockDisplay[row, col] == BlockDisplay[row + 1, col + 1]) && !movable)
+								if (row < 4 && BlockDisplay[row, col] == BlockDisplay[row + 2, col] && (col > 1 && BlockDisplay[row, col] == BlockDisplay[row + 1, col - 1] || BlockDisplay[row, col] == BlockDisplay[row + 1, col + 1]) && !movable)
 								{
 									movable = true;
 								}
-								if (BlockDisplay[row, col] == BlockDisplay[row + 1, col - 1] && BlockDisplay[row, col] == BlockDisplay[row + 1, col + 1] && !movable)
+								if (col > 1 && BlockDisplay[row, col] == BlockDisplay[row + 1, col - 1] && BlockDisplay[row, col] == BlockDisplay[row + 1, col + 1] && !movable)
 								{
 									movable = true;
 								}
@@ -606,9 +606,10 @@ public class PuzzleMain : MonoBehaviour
 				Blocks[Tap.Lock[0], Tap.Lock[1]].transform.localScale = old_scalB;
 				DeleteChackFlag = false;
 				// DeleteCheck adds to CheckBlockNo across its recursion, so the count must be
-				// reset between the two calls.
+				// reset between the two calls. A count from column 0 makes no match, as state 3
+				// never clears that column.
 				DeleteCheck(Tap.Row, Tap.Column, BlockDisplay[Tap.Row, Tap.Column], 1);
-				if (CheckBlockNo >= 3)
+				if (CheckBlockNo >= 3 && Tap.Column > 0)
 				{
 					DeleteChackFlag = true;
 				}
@@ -618,7 +619,7 @@ public class PuzzleMain : MonoBehaviour
 				if (BlockDisplay[Tap.Row, Tap.Column] != BlockDisplay[Tap.Lock[0], Tap.Lock[1]])
 				{
 					DeleteCheck(Tap.Lock[0], Tap.Lock[1], BlockDisplay[Tap.Lock[0], Tap.Lock[1]], 1);
-					if (CheckBlockNo >= 3)
+					if (CheckBlockNo >= 3 && Tap.Lock[1] > 0)
 					{
 						DeleteChackFlag = true;
 					}
@@ -806,10 +807,10 @@ public class PuzzleMain : MonoBehaviour
 					{
 						if (BlockFalls[row, col] == 1)
 						{
-							// The fall moves the block 20 px per frame for 5 frames, which is 100
-							// px. The transform is then moved back by 100 and the block's kind
-							// moves one cell down in the data.
-							Blocks[row, col].transform.localPosition = new Vector3(Blocks[row, col].transform.localPosition.x, Blocks[row, col].transform.localPosition.y - 20f, Blocks[row, col].transform.localPosition.z);
+							// The fall moves the block 16 px per frame for 5 frames, which is one
+							// 80 px cell. The transform is then moved back by 80 and the block's
+							// kind moves one cell down in the data.
+							Blocks[row, col].transform.localPosition = new Vector3(Blocks[row, col].transform.localPosition.x, Blocks[row, col].transform.localPosition.y - 16f, Blocks[row, col].transform.localPosition.z);
 						}
 					}
 				}
@@ -822,7 +823,7 @@ public class PuzzleMain : MonoBehaviour
 							if (BlockFalls[row, col] == 1)
 							{
 								BlockFalls[row, col] = 0;
-								Blocks[row, col].transform.localPosition = new Vector3(Blocks[row, col].transform.localPosition.x, Blocks[row, col].transform.localPosition.y + 100f, Blocks[row, col].transform.localPosition.z);
+								Blocks[row, col].transform.localPosition = new Vector3(Blocks[row, col].transform.localPosition.x, Blocks[row, col].transform.localPosition.y + 80f, Blocks[row, col].transform.localPosition.z);
 							}
 							if (BlockDisplay[row, col] == 0)
 							{
@@ -1111,7 +1112,7 @@ public class PuzzleMain : MonoBehaviour
 	public bool ErasableCheck(int c, int r)
 	{
 		bool result = false;
-		if (c > 2 && BlockDisplay[r, c] == BlockDisplay[r, c - 1])
+		if (c > 1 && BlockDisplay[r, c] == BlockDisplay[r, c - 1])
 		{
 			result = true;
 		}

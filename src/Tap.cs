@@ -92,8 +92,7 @@ public class Tap : MonoBehaviour {
 						VectNum = 3;
 						ChangeFlag = true;
 					}else if(angle <= 22.5f || angle > 90.0f * 4.0f - 22.5f){
-						// An upward swipe needs Lock[1] > 1, so rows 0 and 1 never move up.
-						if(Lock[1] > 1){
+						if(Lock[1] > 0){
 							Column = Lock[1] - 1;
 							VectNum = 4;
 							ChangeFlag = true;

@@ -67,6 +67,9 @@ public class PuzzleTests
 			Until(() => !Tap.ChangeFlag);
 			Assert.Equal(board, PuzzleMain.BlockDisplay);
 		}
+		Swipe(2, 1, 2, 0); // column 1 moves up as far as column 0, as column 0 moves down to it
+		Assert.Equal((2, 0, 4), (Tap.Row, Tap.Column, (int)Tap.VectNum));
+		Until(() => !Tap.ChangeFlag);
 		Assert.Equal(start, Block(2, 4).transform.localPosition);
 		Assert.Equal(10, GameData.u_move_num);
 
@@ -115,6 +118,14 @@ public class PuzzleTests
 		Swipe(2, 1, 1, 1);
 		Until(() => !Tap.ChangeFlag);
 		Assert.Equal(board, PuzzleMain.BlockDisplay);
+
+		board = Diagonal();
+		board[1, 0] = board[3, 0] = board[2, 1] = 2; // three 2s in column 0 after the swap up
+		SetBoard(board);
+		Swipe(2, 1, 2, 0);
+		Until(() => !Tap.ChangeFlag);
+		Assert.Equal(board, PuzzleMain.BlockDisplay);
+		Assert.Equal(10, GameData.u_move_num);
 
 		board = Diagonal();
 		board[0, 7] = 2; // a 2 at (1,7) joins (0,7) and (0,6)
