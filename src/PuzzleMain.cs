@@ -154,10 +154,10 @@ public class PuzzleMain : MonoBehaviour
 		Amove_y = new float[3];
 		Bmove_x = new float[3];
 		Bmove_y = new float[3];
-		ObjCreate = base.gameObject;
+		ObjCreate = gameObject;
 		ChangeBlock = 0;
 		CheckBlockNo = 0;
-		ObjSign.SetActive(value: false);
+		ObjSign.SetActive(false);
 		DeleteFlag = false;
 		MoveFlag = false;
 		Combo = 0;
@@ -169,12 +169,12 @@ public class PuzzleMain : MonoBehaviour
 				BlockRibbonDisplay[row, col] = 0;
 				BlockJudgment[row, col] = 0;
 				BlockFalls[row, col] = 0;
-				Blocks[row, col] = (UnityEngine.Object.Instantiate(ObjBlock) as GameObject);
+				Blocks[row, col] = Instantiate(ObjBlock) as GameObject;
 				Blocks[row, col].transform.parent = GameObject.Find("Panel").transform;
 				// A block's x is row*100-250, which runs from -250 to 250. Its y is 360-80*col, so
 				// col 0 sits at 360 and col 7 at -200. ObjDelete is placed with the same formula,
 				// so both must change together.
-				Blocks[row, col].transform.localPosition = new Vector3((float)row * 100f - 250f, (float)col * (0f - 100f) + 360f + (float)col * 20f, -5f);
+				Blocks[row, col].transform.localPosition = new Vector3(row * 100f - 250f, col * -100f + 360f + col * 20f, -5f);
 				Blocks[row, col].transform.localScale = new Vector3(0.8f, 0.8f, 0.8f);
 				Blocks[row, col].GetComponent<BlockView>().ROW = row;
 				Blocks[row, col].GetComponent<BlockView>().COLUMN = col;
@@ -365,7 +365,7 @@ public class PuzzleMain : MonoBehaviour
 					// the next frame.
 					WaitCount = 0;
 					ObjSign.GetComponent<UISprite>().spriteName = "cornerster_ballon_6";
-					ObjSign.SetActive(value: true);
+					ObjSign.SetActive(true);
 					for (int col = 0; col < 8; col++)
 					{
 						for (int row = 0; row < 6; row++)
@@ -386,7 +386,7 @@ public class PuzzleMain : MonoBehaviour
 			}
 			else
 			{
-				ObjSign.SetActive(value: false);
+				ObjSign.SetActive(false);
 				SumScore = 0;
 				for (int i = 0; i < 10; i++)
 				{
@@ -698,9 +698,9 @@ public class PuzzleMain : MonoBehaviour
 						if (BlockJudgment[row, col] == 3)
 						{
 							BlockJudgment[row, col] = 1;
-							ObjCreate = (UnityEngine.Object.Instantiate(ObjDelete) as GameObject);
+							ObjCreate = Instantiate(ObjDelete) as GameObject;
 							ObjCreate.transform.parent = GameObject.Find("Panel").transform;
-							ObjCreate.transform.localPosition = new Vector3((float)row * 100f - 250f, (float)col * (0f - 100f) + 360f + (float)col * 20f, -20f);
+							ObjCreate.transform.localPosition = new Vector3(row * 100f - 250f, col * -100f + 360f + col * 20f, -20f);
 							ObjCreate.transform.localScale = new Vector3(1f, 1f, 1f);
 							ObjCreate.GetComponent<Aligned>().num = BlockDisplay[row, col];
 							ObjCreate.GetComponent<Aligned>().se_num = seNum;
@@ -893,7 +893,7 @@ public class PuzzleMain : MonoBehaviour
 						SE.PlayOneShot(fanfale_se);
 					}
 					ObjSign.GetComponent<UISprite>().spriteName = "cornerster_ballon_5";
-					ObjSign.SetActive(value: true);
+					ObjSign.SetActive(true);
 				}
 				else if (Combo >= 15)
 				{
@@ -902,7 +902,7 @@ public class PuzzleMain : MonoBehaviour
 						SE.PlayOneShot(kirakira_se);
 					}
 					ObjSign.GetComponent<UISprite>().spriteName = "cornerster_ballon_4";
-					ObjSign.SetActive(value: true);
+					ObjSign.SetActive(true);
 				}
 				else if (Combo >= 5)
 				{
@@ -911,7 +911,7 @@ public class PuzzleMain : MonoBehaviour
 						SE.PlayOneShot(kyukyu_se);
 					}
 					ObjSign.GetComponent<UISprite>().spriteName = "cornerster_ballon_3";
-					ObjSign.SetActive(value: true);
+					ObjSign.SetActive(true);
 				}
 			}
 			else if (WaitCount < 120)
@@ -929,7 +929,7 @@ public class PuzzleMain : MonoBehaviour
 					if (GameData.u_ribbon_flag[i] == 0 && GameData.GOOD_NUMS[i] < total)
 					{
 						ObjSign.GetComponent<UISprite>().spriteName = "cornerster_ballon_2";
-						ObjSign.SetActive(value: true);
+						ObjSign.SetActive(true);
 						BlockRibbonDisplay[UnityEngine.Random.Range(0, 6), UnityEngine.Random.Range(1, 8)] = 1;
 						GameData.u_ribbon_flag[i] = 1;
 						GameData.GameDataSave();
@@ -954,13 +954,13 @@ public class PuzzleMain : MonoBehaviour
 				// With no milestone news, the game skips straight to the completion check.
 				if (!m_good_num_flag && KiribanState == 0)
 				{
-					ObjSign.SetActive(value: false);
+					ObjSign.SetActive(false);
 					WaitCount = 120;
 				}
 			}
 			else if (WaitCount < 180)
 			{
-				ObjSign.SetActive(value: false);
+				ObjSign.SetActive(false);
 				m_good_num_flag = false;
 				int compIndex = 100;
 				for (int i = 0; i < 10; i++)
@@ -1020,7 +1020,7 @@ public class PuzzleMain : MonoBehaviour
 			else
 			{
 				// The turn is over. Combo is reset and the next move check begins.
-				ObjSign.SetActive(value: false);
+				ObjSign.SetActive(false);
 				Combo = 0;
 				WaitCount = 0;
 				GameState = 0;
