@@ -178,8 +178,7 @@ public class PuzzleMain : MonoBehaviour
 				Blocks[row, col].transform.localScale = new Vector3(0.8f, 0.8f, 0.8f);
 				Blocks[row, col].GetComponent<BlockView>().ROW = row;
 				Blocks[row, col].GetComponent<BlockView>().COLUMN = col;
-				UIWidget component = Blocks[row, col].GetComponent<UIWidget>();
-				component.depth = UnityEngine.Random.Range(15, 30);
+				Blocks[row, col].GetComponent<UIWidget>().depth = UnityEngine.Random.Range(15, 30);
 			}
 		}
 		SecondTime = 0L;
@@ -192,10 +191,9 @@ public class PuzzleMain : MonoBehaviour
 			CreateBlocks();
 			GameState = 0;
 		}
-		dt = System.DateTime.Now;
-		dt = dt.ToUniversalTime();
+		dt = DateTime.Now.ToUniversalTime();
 		// Seconds since UnixEpoch, compared against the stored seed timestamp.
-		SecondTime = (long)((dt - UnixEpoch).TotalSeconds);
+		SecondTime = (long)(dt - UnixEpoch).TotalSeconds;
 		// While below 5 seeds, one seed is added for each 600 s that has passed. The stored time
 		// advances by exactly 600 so the remainder carries over. Only one seed is added per frame,
 		// so a long absence catches up over several frames.
@@ -629,11 +627,7 @@ public class PuzzleMain : MonoBehaviour
 				{
 					Tap.VectNum = 0;
 					Tap.ChangeFlag = false;
-					Tap.Lock = new int[2]
-					{
-						100,
-						100
-					};
+					Tap.Lock = new int[]{ 100, 100 };
 					WaitCount = 0;
 					GameState = 3;
 					// A move is spent only when the swap produces a match.
@@ -678,7 +672,7 @@ public class PuzzleMain : MonoBehaviour
 			}
 			WaitCount++;
 			// The wait before clearing is lengthened by DebugButton.wait_plus.
-			if (WaitCount > 0 + DebugButton.wait_plus)
+			if (WaitCount > DebugButton.wait_plus)
 			{
 				WaitCount = 0;
 				GameState = 4;
@@ -704,8 +698,7 @@ public class PuzzleMain : MonoBehaviour
 							ObjCreate.transform.localScale = new Vector3(1f, 1f, 1f);
 							ObjCreate.GetComponent<Aligned>().num = BlockDisplay[row, col];
 							ObjCreate.GetComponent<Aligned>().se_num = seNum;
-							UIWidget component = ObjCreate.GetComponent<UIWidget>();
-							component.depth = 40;
+							ObjCreate.GetComponent<UIWidget>().depth = 40;
 							// Each counter stops at 100000000.
 							if (GameData.u_hamster_num[BlockDisplay[row, col] - 1] < 100000000)
 							{
