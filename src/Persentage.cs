@@ -40,8 +40,8 @@ public class Persentage : MonoBehaviour {
 		{
 			// Ones and tens of the percentage; e.g. 37 of 50 is 74%, giving m_num[0]=4 and
 			// m_num[1]=7.
-			m_num[0] = (int)((float)GameData.u_hamster_num[m_number] / (float)GameData.HOUSE_CLEAR[m_number] * 100 % 10);
-			m_num[1] = (int)((float)GameData.u_hamster_num[m_number] / (float)GameData.HOUSE_CLEAR[m_number] * 10);
+			m_num[0] = (int)((float)GameData.u_hamster_num[m_number] / GameData.HOUSE_CLEAR[m_number] * 100 % 10);
+			m_num[1] = (int)((float)GameData.u_hamster_num[m_number] / GameData.HOUSE_CLEAR[m_number] * 10);
 
 			// Any progress above zero shows at least 1%.
 			if(m_num[0] == 0 && m_num[1] == 0 && GameData.u_hamster_num[m_number] > 0)
